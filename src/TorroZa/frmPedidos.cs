@@ -1054,7 +1054,7 @@ namespace TorroZa
                 {
                     string sSql = "";
                     sSql = "SELECT emitente.cod_emitente,        emitente.nome_emit,        emitente.cod_cond_pag,        emitente.nr_tabpre,        emitente.perc_desco1,        emitente.cod_suframa,        cond_pagto.descricao " +
-                           "FROM emitente left join cond_pagto on emitente.cod_emitente = cond_pagto.cod_cond_pagto " +
+                           "FROM emitente left join cond_pagto on emitente.cod_cond_pag = cond_pagto.cod_cond_pagto " +
                            "WHERE emitente.cod_emitente = " + frm.cod_emitente.ToString();
                     SQLiteCommand sqlClienteComand = new SQLiteCommand(sSql, conSqllite);
                     SQLiteDataReader sqlClienteReader = sqlClienteComand.ExecuteReader();
@@ -1413,7 +1413,7 @@ namespace TorroZa
 	        iLinha = 64;
 	        gfx.DrawLine(pen, 5, iLinha, (double) page.Width - 5, iLinha);	
 	        iLinha += 4;
-	        font = new XFont("Verdana", 10, XFontStyle.Bold);
+	        font = new XFont("Verdana", 10, XFontStyleEx.Bold);
 	        format.Alignment = XStringAlignment.Near;
 	        rect = new XRect(15, iLinha, 50, iTamLinha);
 			gfx.DrawString("Nr Pedido Interno: " + reader["id"].ToString(), font, brush, rect, format);
@@ -1451,7 +1451,7 @@ namespace TorroZa
             rect = new XRect(15, iLinha, 50, iTamLinha);
             gfx.DrawString("Observações: ", font, brush, rect, format);
             
-            font = new XFont("Verdana", 10, XFontStyle.Regular);
+            font = new XFont("Verdana", 10, XFontStyleEx.Regular);
             StringTools st1 = new StringTools();
             ArrayList arrayObs = st1.quebraEmLinhas( reader["obs"].ToString(), 90 );
             foreach ( string linObs in arrayObs )
@@ -1468,7 +1468,7 @@ namespace TorroZa
             gfx.DrawLine(pen, 5, iLinha, (double) page.Width - 5, iLinha);	
 	        iLinha += 2;
 	        rect = new XRect( 0, iLinha, page.Width, iTamLinha);
-	        font = new XFont("Verdana", 8, XFontStyle.Bold);
+	        font = new XFont("Verdana", 8, XFontStyleEx.Bold);
 	        format.Alignment = XStringAlignment.Center;
 	        gfx.DrawString("ITENS", font, brush, rect, format);
 			iLinha += iTamLinha;
@@ -1476,7 +1476,7 @@ namespace TorroZa
 				
 	        iLinha += 2;
 	        // cabeçalho itens
-	        font = new XFont("Verdana", 8, XFontStyle.Bold);
+	        font = new XFont("Verdana", 8, XFontStyleEx.Bold);
 	        format.Alignment = XStringAlignment.Near;
 		    rect = new XRect(15, iLinha, 50, iTamLinha);
 			gfx.DrawString("Item", font, brush, rect, format);
@@ -1543,7 +1543,7 @@ namespace TorroZa
 				        XGraphics gfx = XGraphics.FromPdfPage(page);
 				        // Create a font
 				        XRect rect = new XRect(0, iLinha, page.Width, iTamLinha);
-				        XFont  font = new XFont("Verdana", 10, XFontStyle.Bold);
+				        XFont  font = new XFont("Verdana", 10, XFontStyleEx.Bold);
 				        XBrush  brush = XBrushes.Black;
 				        XStringFormat format = new XStringFormat();
 				        XPen linePen = new XPen(XColors.Black, 0.5);
@@ -1570,7 +1570,7 @@ namespace TorroZa
 			                dTotal   = dTotal + dTotalizaItem;
 			                dQtd     = dQtd + decimal.Parse(sqlPedItemReader["qtd"].ToString());
 			                
-			                font = new XFont("Verdana", 8, XFontStyle.Regular);
+			                font = new XFont("Verdana", 8, XFontStyleEx.Regular);
 			                
 			                format.Alignment = XStringAlignment.Near;
 				            rect = new XRect(15, iLinha, 50, iTamLinha);
@@ -1593,7 +1593,7 @@ namespace TorroZa
 		                gfx.DrawLine(linePen, 5, iLinha, (double) page.Width - 5, iLinha);	
 		                iLinha += 2;
 		                rect = new XRect(15, iLinha, 50, iTamLinha);
-				        font = new XFont("Verdana", 8, XFontStyle.Bold);
+				        font = new XFont("Verdana", 8, XFontStyleEx.Bold);
 				        format.Alignment = XStringAlignment.Near;
 						gfx.DrawString("Total", font, brush, rect, format);
                         format.Alignment = XStringAlignment.Far;

@@ -702,7 +702,7 @@ namespace TorroZa
 
             if (openDialog.ShowDialog() == DialogResult.OK)
             {
-                Excel.Application excel = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                Excel.Application excel = new Excel.Application();
                 try
                 {
                     Excel.Workbook wb = excel.Workbooks.Open(openDialog.FileName, 0, true, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
@@ -1201,6 +1201,7 @@ namespace TorroZa
         public void limpaBase()
         {
             SQLiteCommand SQLTest = new SQLiteCommand("VACUUM", conSqllite);
+            SQLTest.ExecuteNonQuery();
         }
 
         public void abreModeloImportacao()
@@ -1211,7 +1212,7 @@ namespace TorroZa
 
             try
             {
-                excel = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                excel = new Excel.Application();
                 excel.Visible = true;
                 workbook = excel.Workbooks.Add(1);
 
