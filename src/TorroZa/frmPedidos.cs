@@ -1943,7 +1943,6 @@ namespace TorroZa
 			this.it_codigo.HeaderText = "Item";
 			this.it_codigo.MaxInputLength = 20;
 			this.it_codigo.Name = "it_codigo";
-			this.it_codigo.ReadOnly = true;
 			this.it_codigo.Resizable = System.Windows.Forms.DataGridViewTriState.True;
 			// 
 			// desc_item
@@ -1963,7 +1962,6 @@ namespace TorroZa
 			this.qtd.HeaderText = "Quantidade";
 			this.qtd.MaxInputLength = 20;
 			this.qtd.Name = "qtd";
-			this.qtd.ReadOnly = true;
 			this.qtd.Width = 80;
 			// 
 			// preco

@@ -1351,6 +1351,8 @@ namespace TorroZa
                         MessageBox.Show(erro.ToString());
                     }
                 }
+                usur.Close();
+                dbTrans.Commit();
             }
             else
             {
