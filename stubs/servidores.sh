@@ -1,10 +1,11 @@
 #!/bin/bash
-# Runs a command with the stand-in servers up: the company's FTP server (pyftpdlib,
-# 127.0.0.1:2121, user meltavo / meltavo123, root = a fresh copy of stubs/ftp) and the
-# ERP web programs (stubs/erp/erp.py, 127.0.0.1:8081, data = a fresh copy of dados.json).
-# Usage: bash stubs/servidores.sh COMMAND [ARGS...]
-# The command sees TORROZA_FTP (FTP root) and TORROZA_ERP_DADOS (the ERP's data file).
-# Both servers are stopped and the copies removed on exit; exits with the command's code.
+# Substitutos dos servidores da empresa: roda um comando com o FTP (pyftpdlib em
+# 127.0.0.1:2121, usuário meltavo / meltavo123, raiz = cópia nova de stubs/ftp) e os
+# programas WebSpeed do ERP (stubs/erp/erp.py em 127.0.0.1:8081, dados = cópia nova de
+# dados.json) no ar.
+# Uso: bash stubs/servidores.sh COMANDO [ARGUMENTOS...]
+# O comando vê TORROZA_FTP (raiz do FTP) e TORROZA_ERP_DADOS (dados do ERP).
+# No fim os servidores param e as cópias são apagadas; sai com o código do comando.
 set -u
 
 if [ $# -eq 0 ]; then

@@ -1,9 +1,9 @@
-# Stand-in for the company's ERP (Datasul EMS WebSpeed programs web00001..web00005)
-# that TorroZa calls over HTTP: login, password reminder, numbering of the orders
-# uploaded by FTP, order status and the newest program version.
-# Usage: python3 erp.py PORT DATA_JSON FTP_ROOT
-# DATA_JSON is read at every request and written back when it changes;
-# uploaded orders are looked for in FTP_ROOT/pedidos.
+# Substituto do ERP da empresa (programas WebSpeed web00001..web00005 do Datasul EMS)
+# que o TorroZa chama por HTTP: login, lembrete de senha, numeração dos pedidos enviados
+# por FTP, situação dos pedidos e a versão mais nova do programa.
+# Uso: python3 erp.py PORTA DADOS_JSON RAIZ_FTP
+# DADOS_JSON é lido a cada requisição e regravado quando muda;
+# os pedidos enviados são procurados em RAIZ_FTP/pedidos.
 import json
 import os
 import sys
@@ -30,7 +30,7 @@ def grava_dados(dados):
 
 
 def xml_linhas(raiz, linhas):
-    """<raiz><raizRow><col>valor</col>...</raizRow>...</raiz> (DataSet.ReadXml shape)."""
+    """<raiz><raizRow><col>valor</col>...</raizRow>...</raiz> (formato do DataSet.ReadXml)."""
     r = ET.Element(raiz)
     for linha in linhas:
         row = ET.SubElement(r, raiz + "Row")
@@ -69,7 +69,7 @@ def web00002(q, dados):
 
 
 def web00003(corpo, dados):
-    """Numbers the uploaded orders: rows cod_repres, id -> rows id, num_pedido."""
+    """Numera os pedidos enviados ao FTP: linhas cod_repres, id -> linhas id, num_pedido."""
     pedidos = dados.setdefault("pedidos", [])
     linhas, mudou = [], False
     for row in ET.fromstring(corpo):
@@ -93,7 +93,7 @@ def web00003(corpo, dados):
 
 
 def web00004(corpo, dados):
-    """Order status: rows num_pedido -> rows id, sit_ped for the numbers it knows."""
+    """Situação: linhas num_pedido -> linhas id, sit_ped dos números que conhece."""
     linhas = []
     for row in ET.fromstring(corpo):
         num = texto(row, "num_pedido")
@@ -104,10 +104,10 @@ def web00004(corpo, dados):
 
 
 class Tratador(BaseHTTPRequestHandler):
-    # HTTP/1.1 so that POSTs get their "100 Continue"; every answer ends by closing the
-    # connection and carries no Content-Length: under Mono a response the program never
-    # closes (lembrarSenha) then still frees its connection once read (with a
-    # Content-Length it stays taken and, after two, every later request times out).
+    # HTTP/1.1 para os POSTs receberem o "100 Continue"; toda resposta fecha a conexão e
+    # vai sem Content-Length: no Mono uma resposta que o programa nunca fecha (lembrarSenha)
+    # libera a conexão depois de lida (com Content-Length ela fica presa e, depois de duas,
+    # as requisições seguintes esgotam o tempo).
     protocol_version = "HTTP/1.1"
 
     def responde(self, codigo, corpo, tipo):
