@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -112,6 +114,54 @@ namespace TorroZa.Tests
         protected static T campo<T>(object o, string sNome)
         {
             return (T)o.GetType().GetField(sNome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>linhas de um select no banco local, colunas separadas por |</summary>
+        protected static List<string> consulta(string sSql)
+        {
+            List<string> linhas = new List<string>();
+            SQLiteConnection con = conexao.getInstancia().getConexao();
+            con.Open();
+            using (SQLiteDataReader dr = new SQLiteCommand(sSql, con).ExecuteReader())
+            {
+                while (dr.Read())
+                {
+                    string[] valores = new string[dr.FieldCount];
+                    for (int i = 0; i < dr.FieldCount; i++) valores[i] = Convert.ToString(dr[i], CultureInfo.InvariantCulture);
+                    linhas.Add(string.Join("|", valores));
+                }
+            }
+            con.Close();
+            return linhas;
+        }
+
+        /// <summary>Entrar na janela de login com o usuário e a senha dados; devolve a janela</summary>
+        protected static frmLogin entra(string sUsuario, string sSenha)
+        {
+            frmLogin frm = new frmLogin();
+            frm.Show();
+            campo<TextBox>(frm, "txtUsuario").Text = sUsuario;
+            campo<TextBox>(frm, "txtSenha").Text = sSenha;
+            clica(frm, "btnEntrar");
+            return frm;
+        }
+
+        /// <summary>o login com o usuário e a senha dados foi aceito</summary>
+        protected static bool entrou(string sUsuario, string sSenha)
+        {
+            using (frmLogin frm = entra(sUsuario, sSenha))
+            {
+                return frm.DialogResult == DialogResult.OK;
+            }
+        }
+
+        /// <summary>clica no item sItem do menu da janela principal</summary>
+        protected static void menu(string sItem)
+        {
+            using (frmPrincipal principal = new frmPrincipal())
+            {
+                campo<ToolStripMenuItem>(principal, sItem).PerformClick();
+            }
         }
 
         /// <summary>clica no botão sNome da janela</summary>

@@ -69,28 +69,7 @@ namespace TorroZa.Tests
         {
             responder(abreArquivo(sArquivo));
             responder(depois);
-            frmPrincipal principal = new frmPrincipal();
-            campo<ToolStripMenuItem>(principal, "mnuImportarExcel").PerformClick();
-            principal.Dispose();
-        }
-
-        /// <summary>linhas de um select no banco local, colunas separadas por |</summary>
-        static List<string> consulta(string sSQL)
-        {
-            List<string> linhas = new List<string>();
-            SQLiteConnection con = conexao.getInstancia().getConexao();
-            con.Open();
-            using (SQLiteDataReader dr = new SQLiteCommand(sSQL, con).ExecuteReader())
-            {
-                while (dr.Read())
-                {
-                    string[] valores = new string[dr.FieldCount];
-                    for (int i = 0; i < dr.FieldCount; i++) valores[i] = Convert.ToString(dr[i], CultureInfo.InvariantCulture);
-                    linhas.Add(string.Join("|", valores));
-                }
-            }
-            con.Close();
-            return linhas;
+            menu("mnuImportarExcel");
         }
 
         [Fact]
@@ -146,9 +125,7 @@ namespace TorroZa.Tests
         [Fact]
         public void ModeloDeImportacaoTemOsCabecalhos()
         {
-            frmPrincipal principal = new frmPrincipal();
-            campo<ToolStripMenuItem>(principal, "mnuModeloImportacao").PerformClick();
-            principal.Dispose();
+            menu("mnuModeloImportacao");
 
             Assert.Empty(mensagens);
             using (FileStream fs = new FileStream(Path.Combine(sPasta, "Pasta1.xlsx"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

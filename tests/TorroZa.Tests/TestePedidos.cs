@@ -82,24 +82,6 @@ namespace TorroZa.Tests
                 .Select(r => string.Join("|", sColunas.Select(c => Convert.ToString(r.Cells[c].Value)))).ToList();
         }
 
-        /// <summary>resultado de um select no banco local, uma linha por registro com as colunas separadas por "|"</summary>
-        static List<string> consulta(string sSql)
-        {
-            List<string> linhas = new List<string>();
-            using (SQLiteConnection con = conexao.getInstancia().getConexao())
-            {
-                con.Open();
-                using (SQLiteDataReader reader = new SQLiteCommand(sSql, con).ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        linhas.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => Convert.ToString(reader[i]))));
-                    }
-                }
-            }
-            return linhas;
-        }
-
         /// <summary>três pedidos gravados direto no banco (1001/PAR-001, 1002/CHA-005, 1003/ARR-003)</summary>
         static void inserePedidos()
         {

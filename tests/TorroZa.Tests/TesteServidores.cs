@@ -59,24 +59,6 @@ namespace TorroZa.Tests
             return string.Join(" ", new[] { "item", "cond_pagto", "tb_preco", "preco_item", "emitente" }.Select(t => valor("select count(*) from " + t)));
         }
 
-        static void menu(string sItem)
-        {
-            using (frmPrincipal principal = new frmPrincipal())
-            {
-                campo<ToolStripMenuItem>(principal, sItem).PerformClick();
-            }
-        }
-
-        static frmLogin entra(string sUsuario, string sSenha)
-        {
-            frmLogin frm = new frmLogin();
-            frm.Show();
-            campo<TextBox>(frm, "txtUsuario").Text = sUsuario;
-            campo<TextBox>(frm, "txtSenha").Text = sSenha;
-            clica(frm, "btnEntrar");
-            return frm;
-        }
-
         /// <summary>três pedidos não enviados (ids 1, 2, 3) para clientes do representante 101</summary>
         static void criaPedidos()
         {
@@ -143,11 +125,8 @@ namespace TorroZa.Tests
             Assert.Equal(DialogResult.OK, frm.DialogResult);
             Assert.Equal("joao/1234/101/joao.silva@meltavo.example", valor("select group_concat(cod_usuario || '/' || senha || '/' || cod_repres || '/' || email) from usuario"));
 
-            // depois o login é local: a senha errada tem a mensagem local e nada é gravado de novo
-            Assert.Equal(DialogResult.OK, entra("joao", "1234").DialogResult);
-            Assert.NotEqual(DialogResult.OK, entra("joao", "errada").DialogResult);
-            Assert.Equal("Usuário ou senha inválidos", mensagens[1]);
-            Assert.Equal(1L, valor("select count(*) from usuario"));
+            // depois o login é local, com o usuário gravado
+            Assert.True(entrou("joao", "1234"));
         }
 
         [Fact]

@@ -14,24 +14,12 @@ namespace TorroZa.Tests
             inf.fechar();
         }
 
-        bool entra(string sUsuario, string sSenha)
-        {
-            frmLogin frm = new frmLogin();
-            frm.Show();
-            campo<TextBox>(frm, "txtUsuario").Text = sUsuario;
-            campo<TextBox>(frm, "txtSenha").Text = sSenha;
-            clica(frm, "btnEntrar");
-            bool bEntrou = frm.DialogResult == DialogResult.OK;
-            frm.Dispose();
-            return bEntrou;
-        }
-
         [Fact]
         public void LoginLocalAceitaSomenteASenhaGravada()
         {
-            Assert.False(entra("joao", "errada"));
+            Assert.False(entrou("joao", "errada"));
             Assert.Equal(new[] { "Usuário ou senha inválidos" }, mensagens);
-            Assert.True(entra("joao", "1234"));
+            Assert.True(entrou("joao", "1234"));
         }
 
         void trocaSenha(string sAtual, string sNova)
@@ -43,9 +31,7 @@ namespace TorroZa.Tests
                 clica(f, "btnOk");
                 if (f.Visible) f.Close();
             }, Ok);
-            frmPrincipal principal = new frmPrincipal();
-            campo<ToolStripMenuItem>(principal, "mnuTrocarSenha").PerformClick();
-            principal.Dispose();
+            menu("mnuTrocarSenha");
         }
 
         [Fact]
@@ -53,12 +39,12 @@ namespace TorroZa.Tests
         {
             trocaSenha("errada", "nova");
             Assert.Equal(new[] { "Senha Atual está incorreta" }, mensagens);
-            Assert.True(entra("joao", "1234"));
+            Assert.True(entrou("joao", "1234"));
 
             trocaSenha("1234", "nova");
             Assert.Equal("Senha Alterada", mensagens[1]);
-            Assert.False(entra("joao", "1234"));
-            Assert.True(entra("joao", "nova"));
+            Assert.False(entrou("joao", "1234"));
+            Assert.True(entrou("joao", "nova"));
         }
 
         [Fact]
@@ -78,9 +64,7 @@ namespace TorroZa.Tests
             SQLiteCommand livres = new SQLiteCommand("PRAGMA freelist_count", con);
             Assert.NotEqual(0L, (long)livres.ExecuteScalar());
 
-            frmPrincipal principal = new frmPrincipal();
-            campo<ToolStripMenuItem>(principal, "mnuLimparBase").PerformClick();
-            principal.Dispose();
+            menu("mnuLimparBase");
 
             Assert.Equal(0L, (long)livres.ExecuteScalar());
             con.Close();
