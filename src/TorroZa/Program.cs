@@ -15,6 +15,8 @@ namespace TorroZa
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // erro num evento de janela: mostra a mensagem e o programa continua, como no .NET
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.Message); };
 
             criaBanco();
 

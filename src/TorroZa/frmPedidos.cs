@@ -941,16 +941,19 @@ namespace TorroZa
         void GridItensCellEndEdit(object sender, DataGridViewCellEventArgs e)
         {   // valida o multiplo do ped_venda
             //Verificar se ja esta na tabela os campos que contenham algo
-            if(e.ColumnIndex == 1 && gridItens.CurrentRow.Cells["it_codigo"].Value != null)
+            // confere depois que o grid terminar (o Mono grava a linha nova só depois do CellEndEdit)
+            if(e.ColumnIndex == 1) this.BeginInvoke((MethodInvoker)delegate
             {
-                int iLinha = buscaItemGrid( gridItens.CurrentRow.Cells["it_codigo"].Value.ToString(), e.RowIndex);
+                if (e.RowIndex >= gridItens.Rows.Count || gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value == null) return;
+                gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value = gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString().ToUpper();
+                int iLinha = buscaItemGrid( gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString(), e.RowIndex);
                 // retornou alguma linha
                 if ( iLinha > -1 )
                 {
-                    MessageBox.Show( "Item: " + gridItens.CurrentRow.Cells["it_codigo"].Value.ToString() + " ja esta la Lista" );
+                    MessageBox.Show( "Item: " + gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString() + " ja esta la Lista" );
                     gridItens.Rows.RemoveAt(e.RowIndex);
                 }
-            }
+            });
             //verifica o multiplo
             if ( e.ColumnIndex == 3 && gridItens.CurrentRow.Cells["qtd"].Value != null) 
             {   // instacia as informações
@@ -1384,8 +1387,9 @@ namespace TorroZa
 
                     while ( itemReader.Read())
                     {
-                        gridItens.CurrentRow.Cells[1].Value = itemReader["it_codigo"].ToString();
-                        gridItens.RefreshEdit();
+                        // no editor da célula, como se digitado: a validação preenche descrição, preço e IPI
+                        gridItens.BeginEdit(true);
+                        gridItens.EditingControl.Text = itemReader["it_codigo"].ToString();
                     }
                     itemReader.Close();
                 }

@@ -39,7 +39,7 @@ namespace TorroZa.Tests
 
         /// <summary>
         /// digita o item (e a quantidade, se ainda houver a linha) na linha nova do grid: CellValidating e
-        /// CellEndEdit da tela rodam no EndEdit, como na digitação
+        /// CellEndEdit da tela rodam no EndEdit, e o que a tela deixa para depois, quando o grid termina
         /// </summary>
         static void digitaItem(frmPedidos frm, string sItem, string sQtd)
         {
@@ -52,17 +52,11 @@ namespace TorroZa.Tests
 
         static void digita(DataGridView grid, int iLinha, int iColuna, string sTexto)
         {
-            bool bLinhaNova = grid.Rows[iLinha].IsNewRow;
             grid.CurrentCell = grid.Rows[iLinha].Cells[iColuna];
             Assert.True(grid.BeginEdit(true));
             grid.EditingControl.Text = sTexto;
-            if (grid.EndEdit() && bLinhaNova)
-            {
-                // No .NET a linha nova já é uma linha de verdade, com o valor gravado, quando o CellEndEdit roda; o Mono
-                // só a grava depois dele (e passa para a nova linha nova): volta à linha e repete o CellEndEdit da tela
-                grid.CurrentCell = grid.Rows[iLinha].Cells[iColuna];
-                chama(grid.FindForm(), "GridItensCellEndEdit", grid, new DataGridViewCellEventArgs(iColuna, iLinha));
-            }
+            grid.EndEdit();
+            Application.DoEvents();
         }
 
         /// <summary>inclui e salva um pedido pela tela; sItensQtds: item, quantidade, item, quantidade...</summary>
@@ -161,7 +155,15 @@ namespace TorroZa.Tests
 
             // preço = preço da tabela + IPI - desconto do cliente (5%); quantidade arredondada ao múltiplo
             digitaItem(frm, "PAR-001", "3");
-            digitaItem(frm, "BRO-004", "7");
+            // o segundo pela pesquisa de itens: duplo clique na célula do item da linha nova
+            DataGridView grid = campo<DataGridView>(frm, "gridItens");
+            int iLinha = grid.NewRowIndex;
+            grid.CurrentCell = grid.Rows[iLinha].Cells[1];
+            responder(f => { campo<TextBox>(f, "txtFiltro").Text = "Broca"; clica(f, "btnOk"); });
+            chama(frm, "GridItensCellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(1, iLinha, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+            grid.EndEdit();
+            Application.DoEvents();
+            digita(grid, iLinha, 3, "7");
             Assert.Equal(new[] { "PAR-001|Parafuso sextavado M8 x 40 zincado|3.00|47.97|10.00",
                                  "BRO-004|Broca aço rápido 8 mm|12.00|12.77|5.00" },
                          linhasGrid(frm, "it_codigo", "desc_item", "qtd", "preco", "ipi"));
@@ -183,10 +185,13 @@ namespace TorroZa.Tests
             clica(frm, "btnSalvar");
             Assert.Equal(new[] { "Informe um cliente" }, mensagens);
 
+            // o código digitado em minúsculas, o repetido na linha nova e numa linha que já existe
             informaCliente(frm, "1002");
-            digitaItem(frm, "PAR-001", "6");
+            digitaItem(frm, "par-001", "6");
+            digitaItem(frm, "CHA-005", "1");
             digitaItem(frm, "PAR-001", null);
-            Assert.Equal("Item: PAR-001 ja esta la Lista", mensagens.Last());
+            digita(campo<DataGridView>(frm, "gridItens"), 1, 1, "PAR-001");
+            Assert.Equal(new[] { "Item: PAR-001 ja esta la Lista", "Item: PAR-001 ja esta la Lista" }, mensagens.Skip(1));
             Assert.Equal(new[] { "PAR-001|6.00" }, linhasGrid(frm, "it_codigo", "qtd"));
             Assert.Empty(consulta("select id from ped_venda"));
         }
