@@ -945,12 +945,13 @@ namespace TorroZa
             if(e.ColumnIndex == 1) this.BeginInvoke((MethodInvoker)delegate
             {
                 if (e.RowIndex >= gridItens.Rows.Count || gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value == null) return;
-                gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value = gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString().ToUpper();
-                int iLinha = buscaItemGrid( gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString(), e.RowIndex);
+                DataGridViewCell celItem = gridItens.Rows[e.RowIndex].Cells["it_codigo"];
+                celItem.Value = celItem.Value.ToString().ToUpper();
+                int iLinha = buscaItemGrid( celItem.Value.ToString(), e.RowIndex);
                 // retornou alguma linha
                 if ( iLinha > -1 )
                 {
-                    MessageBox.Show( "Item: " + gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value.ToString() + " ja esta la Lista" );
+                    MessageBox.Show( "Item: " + celItem.Value.ToString() + " ja esta la Lista" );
                     gridItens.Rows.RemoveAt(e.RowIndex);
                 }
             });
