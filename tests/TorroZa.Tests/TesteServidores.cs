@@ -127,6 +127,11 @@ namespace TorroZa.Tests
 
             // depois o login é local, com o usuário gravado
             Assert.True(entrou("joao", "1234"));
+
+            // uma senha com & e + chega inteira ao ERP
+            valor("delete from usuario");
+            File.WriteAllText(sDadosErp, sDadosOriginais.Replace("\"abcd\"", "\"ab&cd+\""));
+            Assert.True(entrou("maria", "ab&cd+"));
         }
 
         [Fact]
@@ -141,7 +146,11 @@ namespace TorroZa.Tests
             clica(frm, "btnLembrarSenha");
             Assert.Equal(new[] { "Senha enviada para seu email: joao.silva@meltavo.example" }, mensagens);
             // a consulta ao ERP não deixa o banco travado: a troca de senha grava em seguida
-            Assert.True(new Informacoes().trocaSenha("1234", "nova"));
+            Assert.True(new Informacoes().trocaSenha("1234", "12&34+"));
+            // a senha com & e + chega inteira ao ERP
+            File.WriteAllText(sDadosErp, sDadosOriginais.Replace("\"1234\"", "\"12&34+\""));
+            clica(frm, "btnLembrarSenha");
+            Assert.Equal(2, mensagens.Count(m => m == "Senha enviada para seu email: joao.silva@meltavo.example"));
         }
 
         [Fact]
@@ -158,6 +167,18 @@ namespace TorroZa.Tests
             inf = new Informacoes();
             Assert.False(inf.necessitaAtualizar());
             inf.fechar();
+
+            // uma linha com defeito: a atualização falha e as tabelas ficam como estavam
+            string sCondPagto = Path.Combine(sFtp, "cond_pagto.xml");
+            string sOriginal = File.ReadAllText(sCondPagto);
+            File.WriteAllText(sCondPagto, sOriginal.Replace("<cod_cond_pag>3<", "<cod_cond_pag>3a<"));
+            try { menu("mnuAtualizarTabelas"); }
+            finally { File.WriteAllText(sCondPagto, sOriginal); }
+            Assert.Single(mensagens);
+            Assert.Equal("5 3 2 8 3", contagens());
+            // e o banco não fica travado: a próxima atualização grava
+            menu("mnuAtualizarTabelas");
+            Assert.Single(mensagens);
         }
 
         /// <summary>mostra a janela principal e espera o fim do Shown (atualização do dia e checagem da versão)</summary>

@@ -71,7 +71,7 @@ namespace TorroZa
                 try
                 {
                     TipoConexao conexao = new TipoConexao();
-                    sSQL = conexao.tipoConexao(sTipoConexao, "web00001?funcao=login&login=" + usuario + "&senha=" + senha);
+                    sSQL = conexao.tipoConexao(sTipoConexao, "web00001?funcao=login&login=" + Uri.EscapeDataString(usuario) + "&senha=" + Uri.EscapeDataString(senha));
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
                     WebResponse response = request.GetResponse();
                     Stream receiveStream = response.GetResponseStream();
@@ -264,6 +264,7 @@ namespace TorroZa
 
         public void atualizaItem(ProgressBar pb, Label lblStatus)
         {
+            SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
             try
             {
                 lblStatus.Text = "Baixando Itens...";
@@ -284,7 +285,6 @@ namespace TorroZa
 
                 // Inserindo linhas da xml na tabela item
                 string sSQl = "";
-                SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
                 SQLiteCommand sqlite_cmd = new SQLiteCommand(this.conSqllite);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -305,12 +305,14 @@ namespace TorroZa
             }
             catch (Exception ex)
             {
+                dbTrans.Rollback();
                 throw ex;
             }
         }
 
         public void atualizaCondPagto(ProgressBar pb, Label lblStatus)
         {
+            SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
             try
             {
                 lblStatus.Text = "Baixando Condições de Pagamento...";
@@ -333,7 +335,6 @@ namespace TorroZa
 
                 // Inserindo linhas da xml na tabela
                 string sSQl = "";
-                SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
                 SQLiteCommand sqlite_cmd = new SQLiteCommand(this.conSqllite);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -352,12 +353,14 @@ namespace TorroZa
             }
             catch (Exception ex)
             {
+                dbTrans.Rollback();
                 throw ex;
             }
         }
 
         public void atualizaTbPreco(ProgressBar pb, Label lblStatus)
         {
+            SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
             try
             {
                 lblStatus.Text = "Baixando Tabelas de Preçoes...";
@@ -379,7 +382,6 @@ namespace TorroZa
                 cmdDel.ExecuteNonQuery();
 
                 // Inserindo linhas da xml na tabela
-                SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
                 SQLiteCommand sqlite_cmd = new SQLiteCommand(this.conSqllite);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -399,12 +401,14 @@ namespace TorroZa
             }
             catch (Exception ex)
             {
+                dbTrans.Rollback();
                 throw ex;
             }
         }
 
         public void atualizaPrecoItem(ProgressBar pb, Label lblStatus)
         {
+            SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
             try
             {
                 lblStatus.Text = "Baixando Preços dos Itens...";
@@ -426,7 +430,6 @@ namespace TorroZa
                 cmdDel.ExecuteNonQuery();
 
                 // Inserindo linhas da xml na tabela
-                SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
                 SQLiteCommand sqlite_cmd = new SQLiteCommand(this.conSqllite);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -449,12 +452,14 @@ namespace TorroZa
             }
             catch (Exception ex)
             {
+                dbTrans.Rollback();
                 throw ex;
             }
         }
 
         public void atualizaEmitente(ProgressBar pb, Label lblStatus)
         {
+            SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
             try
             {
                 int iCodRepres = buscaRepresentateLocal();
@@ -476,7 +481,6 @@ namespace TorroZa
                 SQLiteCommand cmdDel = new SQLiteCommand("delete from emitente", this.conSqllite);
                 cmdDel.ExecuteNonQuery();
 
-                SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction();
                 SQLiteCommand sqlite_cmd = new SQLiteCommand(this.conSqllite);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -499,6 +503,7 @@ namespace TorroZa
             }
             catch (Exception ex)
             {
+                dbTrans.Rollback();
                 throw ex;
             }
         }
@@ -703,6 +708,7 @@ namespace TorroZa
             if (openDialog.ShowDialog() == DialogResult.OK)
             {
                 Excel.Application excel = new Excel.Application();
+                SQLiteTransaction dbTrans = null;
                 try
                 {
                     Excel.Workbook wb = excel.Workbooks.Open(openDialog.FileName, 0, true, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
@@ -945,7 +951,7 @@ namespace TorroZa
                     if (!bErros)
                     {
                         //insere
-                        SQLiteTransaction dbTrans = this.conSqllite.BeginTransaction(); // Iniciando transação
+                        dbTrans = this.conSqllite.BeginTransaction(); // Iniciando transação
                         foreach (DataRow dr in implantar_ped.Rows)
                         {
                             iPedido = 0;
@@ -1044,7 +1050,8 @@ namespace TorroZa
 
                 catch (Exception ex)
                 {
-                    excel.Quit();
+                    if (dbTrans != null) dbTrans.Rollback();
+                    if (excel != null) excel.Quit();
                     excel = null;
                     System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
@@ -1301,7 +1308,7 @@ namespace TorroZa
                     try
                     {
                         TipoConexao conexao = new TipoConexao();
-                        sSQL = conexao.tipoConexao(sTipoConexao, "web00002?repres=" + usur["cod_repres"].ToString() + "&senha=" + usur["senha"].ToString());
+                        sSQL = conexao.tipoConexao(sTipoConexao, "web00002?repres=" + usur["cod_repres"].ToString() + "&senha=" + Uri.EscapeDataString(usur["senha"].ToString()));
                         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
                         WebResponse response = request.GetResponse();
                         Stream receiveStream = response.GetResponseStream();
@@ -1411,14 +1418,15 @@ namespace TorroZa
                     requestStream.Write(data, 0, data.Length);
                     WebResponse response = request.GetResponse();
                     Stream receiveStream = response.GetResponseStream();
+                    string sResposta = new StreamReader(receiveStream).ReadToEnd();
 
-                    if (receiveStream.ToString().IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
+                    if (sResposta.IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
                     {
-                        using (StreamReader sr = new StreamReader(receiveStream))
+                        using (StringReader sr = new StringReader(sResposta))
                         {
                             DataSet ds = new DataSet();
                             //Read the contents
-                            ds.ReadXml(receiveStream);
+                            ds.ReadXml(sr);
 
                             if (ds.Tables.Count > 0)
                             {
@@ -1488,14 +1496,15 @@ namespace TorroZa
                     requestStream.Write(data, 0, data.Length);
                     WebResponse response = request.GetResponse();
                     Stream receiveStream = response.GetResponseStream();
+                    string sResposta = new StreamReader(receiveStream).ReadToEnd();
 
-                    if (receiveStream.ToString().IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
+                    if (sResposta.IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
                     {
-                        using (StreamReader sr = new StreamReader(receiveStream))
+                        using (StringReader sr = new StringReader(sResposta))
                         {
                             DataSet ds = new DataSet();
                             //Read the contents
-                            ds.ReadXml(receiveStream);
+                            ds.ReadXml(sr);
 
                             if (ds.Tables.Count > 0)
                             {
