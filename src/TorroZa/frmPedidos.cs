@@ -956,7 +956,7 @@ namespace TorroZa
                 }
             });
             //verifica o multiplo
-            if ( e.ColumnIndex == 3 && gridItens.CurrentRow.Cells["qtd"].Value != null) 
+            if ( e.ColumnIndex == 3 && gridItens.CurrentRow.Cells["qtd"].Value != null && gridItens.CurrentRow.Cells["it_codigo"].Value != null) 
             {   // instacia as informações
                 Informacoes inf = new Informacoes();
                 gridItens.CurrentRow.Cells["qtd"].Value   = string.Format("{0:N}", 
@@ -1012,7 +1012,7 @@ namespace TorroZa
                         return;
                     }
                     // validar o preço e a quantidade era exportação
-                    if ( !decimal.TryParse( gridItens.CurrentRow.Cells["preco"].Value.ToString(), out preco ) )
+                    if ( !decimal.TryParse( Convert.ToString(gridItens.CurrentRow.Cells["preco"].Value), out preco ) )
                     {
                         return;
                     }
@@ -1034,6 +1034,8 @@ namespace TorroZa
                 sSqlLocaliza = sSqlPedVenda + "WHERE ped_venda.id = " + frm.idPedido.ToString();
                 SQLiteCommand cmdAnt = new SQLiteCommand(sSqlLocaliza, conSqllite);
                 mostraCampos(cmdAnt);
+                // estado
+                estadoNavBar(1);
             }
         }
 
@@ -1277,6 +1279,12 @@ namespace TorroZa
             // validação do desconto maximo
             if ( !txtDesconto.ReadOnly )
             {
+                decimal dDesconto = 0;
+                if ( !decimal.TryParse( txtDesconto.Text, out dDesconto ) )
+                {
+                    MessageBox.Show("Digite somente Numeros");
+                    txtDesconto.Text = "0";
+                }
                 string sSql = "";
                 sSql = "SELECT desconto_maximo FROM tb_preco WHERE tb_preco.nr_tabpre = @nr_tabpre ";
                 SQLiteCommand sqlComand = new SQLiteCommand(sSql, conSqllite);

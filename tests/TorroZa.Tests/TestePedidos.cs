@@ -133,9 +133,12 @@ namespace TorroZa.Tests
             confereTela(frm, "2", "CHA-005");
             Assert.Equal("Casa do Construtor Ribeirão ME", texto(frm, "txtNomeCliente"));
 
+            // o Vá Para num pedido enviado não deixa modificar nem excluir
+            consulta("update ped_venda set situacao = 2 where id = 3");
             responder(f => { campo<TextBox>(f, "txtNrPedido").Text = "3"; clica(f, "btnOk"); });
             clica(frm, "btnVaPara");
             confereTela(frm, "3", "ARR-003");
+            Assert.False(campo<Button>(frm, "btnModificar").Enabled || campo<Button>(frm, "btnExcluir").Enabled);
 
             // cancelado, o Vá Para não muda o pedido
             clica(frm, "btnVaPara");
@@ -194,6 +197,21 @@ namespace TorroZa.Tests
             Assert.Equal(new[] { "Item: PAR-001 ja esta la Lista", "Item: PAR-001 ja esta la Lista" }, mensagens.Skip(1));
             Assert.Equal(new[] { "PAR-001|6.00" }, linhasGrid(frm, "it_codigo", "qtd"));
             Assert.Empty(consulta("select id from ped_venda"));
+
+            // a quantidade digitada na linha nova antes do item, e de novo na mesma linha
+            DataGridView grid = campo<DataGridView>(frm, "gridItens");
+            int iLinha = grid.NewRowIndex;
+            digita(grid, iLinha, 3, "5");
+            digita(grid, iLinha, 3, "6");
+            Assert.Equal(new[] { "PAR-001|6.00", "|6" }, linhasGrid(frm, "it_codigo", "qtd"));
+
+            // um desconto que não é número, numa tabela que usa desconto
+            informaCliente(frm, "1001");
+            chama(frm, "txtNrTabPre_Leave", frm, EventArgs.Empty);
+            campo<TextBox>(frm, "txtDesconto").Text = "dez";
+            chama(frm, "txtDesconto_Leave", frm, EventArgs.Empty);
+            Assert.Equal("Digite somente Numeros", mensagens.Last());
+            Assert.Equal("0", texto(frm, "txtDesconto"));
         }
 
         [Fact]
