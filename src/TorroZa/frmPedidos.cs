@@ -1295,7 +1295,7 @@ namespace TorroZa
                 {
                     while (reader.Read())
                     {
-                        if ( decimal.Parse( reader["desconto_maximo"].ToString() ) < decimal.Parse( txtDesconto.Text ) )
+                        if ( decimal.Parse( reader["desconto_maximo"].ToString() ) < dDesconto )
                         {
                             MessageBox.Show("Desconto Maximo é de: " + reader["desconto_maximo"].ToString() );
                             txtDesconto.Text = String.Format("{0:N}", reader["desconto_maximo"]);
