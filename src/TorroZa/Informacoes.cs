@@ -61,7 +61,7 @@ namespace TorroZa
 
         public bool loginMeltavo(string usuario, string senha, string sTipoConexao)
         {
-            string sSQL = "";
+            string sUrl = "";
             string sErro = "";
 
             bool bReturn = false;
@@ -71,8 +71,8 @@ namespace TorroZa
                 try
                 {
                     TipoConexao conexao = new TipoConexao();
-                    sSQL = conexao.tipoConexao(sTipoConexao, "web00001?funcao=login&login=" + Uri.EscapeDataString(usuario) + "&senha=" + Uri.EscapeDataString(senha));
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
+                    sUrl = conexao.tipoConexao(sTipoConexao, "web00001?funcao=login&login=" + Uri.EscapeDataString(usuario) + "&senha=" + Uri.EscapeDataString(senha));
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
                     WebResponse response = request.GetResponse();
                     Stream receiveStream = response.GetResponseStream();
 
@@ -161,7 +161,6 @@ namespace TorroZa
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();
 
                     Stream responseStream = response.GetResponseStream();
-                    StreamReader reader = new StreamReader(responseStream);
                     return responseStream;
                 }
                 catch (System.Exception ex)
@@ -584,8 +583,8 @@ namespace TorroZa
                         {
                             lblStatus.Text = "Enviando Pedido " + arrPed[i].ToString();
                             lblStatus.Refresh();
-                            int iCodRepes = this.buscaRepresentateLocal();
-                            sNomeFile = iCodRepes.ToString() + "pedido" + arrPed[i].ToString() + ".xml";
+                            int iCodRepres = this.buscaRepresentateLocal();
+                            sNomeFile = iCodRepres.ToString() + "pedido" + arrPed[i].ToString() + ".xml";
                             sSQL = "SELECT ped_venda.id, " +
                             this.buscaRepresentateLocal().ToString() + " as cod_repres, ped_venda.cod_emitente, ped_venda.nr_tabpre, ped_venda.nr_pedrep, " +
                              " ped_venda.obs, ped_item.it_codigo, ped_item.qtd " +
@@ -643,7 +642,7 @@ namespace TorroZa
                     writer.WriteStartElement(sNode + "Row");
                     for (int i = 0; i < ReaderXml.FieldCount; i++)
                     {
-                        writer.WriteElementString(ReaderXml.GetName(i).ToString(), ReaderXml[i].ToString());
+                        writer.WriteElementString(ReaderXml.GetName(i), ReaderXml[i].ToString());
                     }
                     writer.WriteEndElement(); //Encerra no de sub registro
                 }
@@ -716,7 +715,6 @@ namespace TorroZa
                     Excel.Range excelRange = sheet.UsedRange;
 
                     int rows = excelRange.Rows.Count;
-                    int columns = excelRange.Columns.Count;
                     int CodEmitente = 0;
                     long iPedido = 0;
 
@@ -724,12 +722,12 @@ namespace TorroZa
                     string cnpj = "";
                     string sTabPrec = "";
 
-                    decimal bdeClientePerc = 0;
+                    decimal dClientePerc = 0;
                     decimal dQtd = 0;
-                    string txtItem = "";
+                    string sItem = "";
                     string nomeArq = Directory.GetCurrentDirectory() + "\\logErroExcel.xml";
-                    decimal dMultiplo = 0;
-                    decimal dBdeDesc = 0;
+                    decimal dIpi = 0;
+                    decimal dPreco = 0;
                     bool bErros = false;
                     string sSQL = "";
 
@@ -792,12 +790,10 @@ namespace TorroZa
                         }
 
                         nr_pedido = this.GetCellValue(sheet, iRow, 2);
-                        string sTabPrec1 = this.GetCellValue(sheet, iRow, 3);
-                        sTabPrec = sTabPrec1.ToUpper();
+                        sTabPrec = this.GetCellValue(sheet, iRow, 3).ToUpper();
 
-                        string txtItem1 = this.GetCellValue(sheet, iRow, 4);
-                        txtItem = txtItem1.ToUpper();
-                        dQtd = this.calculaMultiplo(txtItem, sTabPrec, decimal.Parse(this.GetCellValue(sheet, iRow, 5)));
+                        sItem = this.GetCellValue(sheet, iRow, 4).ToUpper();
+                        dQtd = this.calculaMultiplo(sItem, sTabPrec, decimal.Parse(this.GetCellValue(sheet, iRow, 5)));
 
                         //Verifica se o cnpj existe na tabela emitente;
                         SQLTest.CommandText = "select cod_emitente from emitente where emitente.cnpj = @cnpj";
@@ -881,14 +877,14 @@ namespace TorroZa
                         // Verifica se o item existe.
                         SQLTest.CommandText = "select it_codigo from item where item.it_codigo = @it_codigo";
                         SQLTest.Parameters.Clear();
-                        SQLTest.Parameters.AddWithValue("@it_codigo", txtItem);
+                        SQLTest.Parameters.AddWithValue("@it_codigo", sItem);
                         implanta = SQLTest.ExecuteReader();
 
                         if (!implanta.HasRows)
                         {
                             writer.WriteStartElement("Registro");
                             writer.WriteElementString("Linha", iRow.ToString());
-                            writer.WriteElementString("Descricao", "Item: " + txtItem + " inválido");
+                            writer.WriteElementString("Descricao", "Item: " + sItem + " inválido");
                             writer.WriteEndElement();
 
                             bErros = true;
@@ -900,14 +896,14 @@ namespace TorroZa
                                               "  and preco_item.it_codigo = @it_codigo";
                         SQLTest.Parameters.Clear();
                         SQLTest.Parameters.AddWithValue("@nr_tabpre", sTabPrec);
-                        SQLTest.Parameters.AddWithValue("@it_codigo", txtItem);
+                        SQLTest.Parameters.AddWithValue("@it_codigo", sItem);
                         implanta = SQLTest.ExecuteReader();
 
                         if (!implanta.HasRows)
                         {
                             writer.WriteStartElement("Registro");
                             writer.WriteElementString("Linha", iRow.ToString());
-                            writer.WriteElementString("Descricao", "Item: " + txtItem + " não pertence a tabela: " + sTabPrec);
+                            writer.WriteElementString("Descricao", "Item: " + sItem + " não pertence a tabela: " + sTabPrec);
                             writer.WriteEndElement();
 
                             bErros = true;
@@ -927,11 +923,11 @@ namespace TorroZa
                         //Se não tem erro insere na tabela que server para inserir na tabela do banco.
                         if (!bErros)
                         {
-                            bdeClientePerc = this.buscaDesconto(CodEmitente);
-                            dBdeDesc = decimal.Round(this.buscaPrecoItem(sTabPrec.ToUpper(), txtItem.ToUpper(), bdeClientePerc), 2);
-                            dMultiplo = Convert.ToDecimal(this.buscaIpiItem(txtItem.ToUpper()));
+                            dClientePerc = this.buscaDesconto(CodEmitente);
+                            dPreco = decimal.Round(this.buscaPrecoItem(sTabPrec.ToUpper(), sItem.ToUpper(), dClientePerc), 2);
+                            dIpi = Convert.ToDecimal(this.buscaIpiItem(sItem.ToUpper()));
 
-                            implantar_ped.Rows.Add(CodEmitente, nr_pedido, sTabPrec, bdeClientePerc, txtItem, dQtd, dBdeDesc, dMultiplo);
+                            implantar_ped.Rows.Add(CodEmitente, nr_pedido, sTabPrec, dClientePerc, sItem, dQtd, dPreco, dIpi);
                         }
 
                     }
@@ -1079,11 +1075,11 @@ namespace TorroZa
             return sRetorno;
         }
 
-        decimal buscaPrecoItem(string sNrTabPre, string sItCodigo, decimal sDesc)
+        decimal buscaPrecoItem(string sNrTabPre, string sItCodigo, decimal dDesc)
         {
-            decimal sBrutoPreco = 0;
-            decimal sPreco = 0;
-            decimal sPercDesc = 0;
+            decimal dBrutoPreco = 0;
+            decimal dPreco = 0;
+            decimal dPercDesc = 0;
 
             string qrBuscaPrecoItem = "SELECT preco_item.preco_venda, item.ipi FROM preco_item left join item on preco_item.it_codigo = item.it_codigo " +
                                       "WHERE preco_item.nr_tabpre = @nr_tabpre" +
@@ -1096,30 +1092,30 @@ namespace TorroZa
 
             while (busca.Read())
             {
-                sPercDesc = sDesc;
-                sBrutoPreco = decimal.Parse(busca["preco_venda"].ToString());
+                dPercDesc = dDesc;
+                dBrutoPreco = decimal.Parse(busca["preco_venda"].ToString());
 
                 if (decimal.Parse(busca["ipi"].ToString()) != 0)
                 {
-                    sBrutoPreco = sBrutoPreco + (sBrutoPreco * (decimal.Parse(busca["ipi"].ToString()) / 100));
+                    dBrutoPreco = dBrutoPreco + (dBrutoPreco * (decimal.Parse(busca["ipi"].ToString()) / 100));
                 }
 
-                if (sPercDesc == 0)
+                if (dPercDesc == 0)
                 {
-                    sPreco = sBrutoPreco;
+                    dPreco = dBrutoPreco;
                 }
                 else
                 {
-                    sPreco = sBrutoPreco - (sBrutoPreco * (sPercDesc / 100));
+                    dPreco = dBrutoPreco - (dBrutoPreco * (dPercDesc / 100));
                 }
             }
             busca.Close();
-            return sPreco;
+            return dPreco;
         }
 
         decimal buscaDesconto(long iCliente)
         {
-            decimal sDesc = 0;
+            decimal dDesc = 0;
 
             string qryDesconto = "SELECT emitente.perc_desco1 " +
                                  "FROM emitente WHERE emitente.cod_emitente  = " + iCliente.ToString();
@@ -1129,12 +1125,12 @@ namespace TorroZa
 
             while (busca.Read())
             {
-                sDesc = Decimal.Parse(busca["perc_desco1"].ToString());
+                dDesc = Decimal.Parse(busca["perc_desco1"].ToString());
             }
 
             busca.Close();
 
-            return sDesc;
+            return dDesc;
         }
 
         int ultimoRegistro()
@@ -1181,10 +1177,10 @@ namespace TorroZa
 
         public decimal calculaMultiplo(string sItem, string sTabPre, decimal dQtd)
         {
-            decimal bdeReturn = dQtd;
-            decimal sQuantMin;
+            decimal dReturn = dQtd;
+            decimal dQuantMin;
 
-            Int32 d = (Int32)Math.Truncate(bdeReturn); //Truncando a primeira parte em inteiro
+            Int32 d = (Int32)Math.Truncate(dReturn); //Truncando a primeira parte em inteiro
 
             string sSQL = "SELECT preco_item.quant_min FROM preco_item WHERE preco_item.nr_tabpre = @nr_tabpre" +
                           "  AND preco_item.it_codigo = @it_codigo";
@@ -1195,14 +1191,14 @@ namespace TorroZa
             SQLiteDataReader preco = SQLQuant.ExecuteReader();
             while (preco.Read())
             {
-                sQuantMin = decimal.Parse(preco["quant_min"].ToString());//define a quantidade minima
-                if ((d % sQuantMin) != 0)
+                dQuantMin = decimal.Parse(preco["quant_min"].ToString());//define a quantidade minima
+                if ((d % dQuantMin) != 0)
                 {
-                    bdeReturn = (d - d % sQuantMin) + sQuantMin;
+                    dReturn = (d - d % dQuantMin) + dQuantMin;
                 }
             }
 
-            return bdeReturn;
+            return dReturn;
         }
 
         public void limpaBase()
@@ -1291,7 +1287,7 @@ namespace TorroZa
             {
                 string sSQLTest = "select * from usuario";
 
-                string sSQL;
+                string sUrl;
                 string sErro = "";
 
                 bool bReturn = false;
@@ -1300,16 +1296,13 @@ namespace TorroZa
                 SQLiteDataReader usur = SQLTest.ExecuteReader();
                 SQLiteTransaction dbTrans = conSqllite.BeginTransaction();
 
-                SQLiteCommand sqlite_cmd = new SQLiteCommand(sSQLTest, conSqllite);
-
-
                 while (usur.Read())
                 {
                     try
                     {
                         TipoConexao conexao = new TipoConexao();
-                        sSQL = conexao.tipoConexao(sTipoConexao, "web00002?repres=" + usur["cod_repres"].ToString() + "&senha=" + Uri.EscapeDataString(usur["senha"].ToString()));
-                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
+                        sUrl = conexao.tipoConexao(sTipoConexao, "web00002?repres=" + usur["cod_repres"].ToString() + "&senha=" + Uri.EscapeDataString(usur["senha"].ToString()));
+                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
                         WebResponse response = request.GetResponse();
                         Stream receiveStream = response.GetResponseStream();
 
@@ -1404,13 +1397,13 @@ namespace TorroZa
 
                 Byte[] data = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
 
-                string sSQL = "";
+                string sUrl = "";
                 TipoConexao conexao = new TipoConexao();
-                sSQL = conexao.tipoConexao(sTipoConexao, "web00003");
+                sUrl = conexao.tipoConexao(sTipoConexao, "web00003");
 
                 try
                 {
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
                     request.ContentLength = data.Length;
                     request.Method = "POST";
                     request.ContentType = "text/xml";
@@ -1482,13 +1475,13 @@ namespace TorroZa
 
                 Byte[] data = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
 
-                string sSQL = "";
+                string sUrl = "";
                 TipoConexao conexao = new TipoConexao();
-                sSQL = conexao.tipoConexao(sTipoConexao, "web00004");
+                sUrl = conexao.tipoConexao(sTipoConexao, "web00004");
 
                 try
                 {
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
                     request.ContentLength = data.Length;
                     request.Method = "POST";
                     request.ContentType = "text/xml";
@@ -1529,7 +1522,7 @@ namespace TorroZa
 
         public void checaVersao(string sTipoConexao, string sOrigem)
         {
-            string sSQL = "";
+            string sUrl = "";
             string sVersao = "";
             string retorno = "";
             try
@@ -1537,15 +1530,15 @@ namespace TorroZa
                 if (conexaoInternet.IsConnected())
                 {
                     TipoConexao conexao = new TipoConexao();
-                    sSQL = conexao.tipoConexao(sTipoConexao, "web00005?tipo=checar");
+                    sUrl = conexao.tipoConexao(sTipoConexao, "web00005?tipo=checar");
 
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sSQL);
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
                     WebResponse response = request.GetResponse();
                     Stream receiveStream = response.GetResponseStream();
                     using (StreamReader sr = new StreamReader(receiveStream))
                     {
                         //trabalhando o retorno do servidor
-                        retorno = sr.ReadToEnd().ToString();
+                        retorno = sr.ReadToEnd();
 
                         if (retorno.IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
                         {

@@ -10,7 +10,7 @@ namespace TorroZa
     public class conexao
     {
 
-        private static readonly conexao instanciaAccess = new conexao();
+        private static readonly conexao instancia = new conexao();
 
 
         /// <summary>
@@ -18,7 +18,7 @@ namespace TorroZa
         /// </summary>
         private conexao() { }
 
-        public static conexao getInstancia() { return instanciaAccess; }
+        public static conexao getInstancia() { return instancia; }
 
         public SQLiteConnection getConexao()
         {

@@ -141,7 +141,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Range Rows { get { return new Range(wb, xl, xl.RowCount()); } }
-        public Range Columns { get { return new Range(wb, xl, xl.ColumnCount()); } }
         public int Count { get { return iContagem; } }
 
         // como no interop: null (vazia), double (número) ou o texto da célula
