@@ -257,7 +257,7 @@ namespace TorroZa
                 {   //verifica se o campo pode ser digitado
                     ((TextBox)ctl).ReadOnly = !habilita;
                     // verificar trativa de desconto maximo
-                    if ( ((TextBox)ctl).Name == "txtDesconto" )
+                    if ( ctl.Name == "txtDesconto" )
                     {
                         if(habilita)
                         {
@@ -293,7 +293,7 @@ namespace TorroZa
         }
         
         void BtnAnteriorClick(object sender, EventArgs e)
-        {   // localiza reio anterior
+        {   // localiza registro anterior
             try
             {
                 string sSqlAnterior = "";
@@ -317,20 +317,20 @@ namespace TorroZa
 
         }
         void BtnProximoClick(object sender, EventArgs e)
-        {   // localiza reio proximo
+        {   // localiza registro proximo
             try
             {
-                string sSqlAnterior = "";
+                string sSqlProximo = "";
                 if ( idPedido > 0 )
                 {
-                    sSqlAnterior = sSqlPedVenda + "WHERE ped_venda.id > " + idPedido.ToString() + " limit 1";
+                    sSqlProximo = sSqlPedVenda + "WHERE ped_venda.id > " + idPedido.ToString() + " limit 1";
                 }
                 else
                 {
-                    sSqlAnterior = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
+                    sSqlProximo = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
                 }
-                SQLiteCommand cmdAnt = new SQLiteCommand(sSqlAnterior, conSqllite);
-                mostraCampos(cmdAnt);
+                SQLiteCommand cmdPed = new SQLiteCommand(sSqlProximo, conSqllite);
+                mostraCampos(cmdPed);
                 estadoNavBar(2);
             }
             catch (SQLiteException err)
@@ -421,8 +421,8 @@ namespace TorroZa
                 habilitaCamposTela(this, false);
 
                 sSqlLocaliza = sSqlPedVenda + "WHERE ped_venda.id = " + frm.id.ToString();
-                SQLiteCommand cmdAnt = new SQLiteCommand(sSqlLocaliza, conSqllite);
-                mostraCampos(cmdAnt);
+                SQLiteCommand cmdPed = new SQLiteCommand(sSqlLocaliza, conSqllite);
+                mostraCampos(cmdPed);
                 // estado
                 estadoNavBar(1);
             }
@@ -544,29 +544,29 @@ namespace TorroZa
 
                     // faz o delete de todos os itens do pedido para reinsert todos os itens do grid
                     sSql = "delete from ped_item where ped_item.id_ped_venda = " + txtNrPedInt.Text;
-                    SQLiteCommand itemPedPedComand = new SQLiteCommand(sSql, conSqllite);
-                    itemPedPedComand.ExecuteNonQuery();
+                    SQLiteCommand itemPedComand = new SQLiteCommand(sSql, conSqllite);
+                    itemPedComand.ExecuteNonQuery();
 
                     //grava os itens no grid
                     foreach ( DataGridViewRow gRow in gridItens.Rows)
                     {
-                    	if ( !gRow.IsNewRow && gRow.Cells[1].Value != null )   // primeira linha nova
+                    	if ( !gRow.IsNewRow && gRow.Cells["it_codigo"].Value != null )   // primeira linha nova
                     	{
-                            itemPedPedComand.CommandText = "insert into ped_item ( id_ped_Venda, it_codigo, qtd, preco, ipi ) values (" +
+                            itemPedComand.CommandText = "insert into ped_item ( id_ped_Venda, it_codigo, qtd, preco, ipi ) values (" +
                                                            txtNrPedInt.Text + ", @it_codigo, @qtd, @preco, @ipi ) ";
-                            itemPedPedComand.Parameters.AddWithValue("@it_codigo", gRow.Cells[1].Value.ToString());
-                            itemPedPedComand.Parameters.AddWithValue("@qtd", decimal.Parse(gRow.Cells["qtd"].Value.ToString()));
-                            itemPedPedComand.Parameters.AddWithValue("@preco", decimal.Parse(gRow.Cells["preco"].Value.ToString()));
-                            itemPedPedComand.Parameters.AddWithValue("@ipi", decimal.Parse(gRow.Cells["ipi"].Value.ToString()));
+                            itemPedComand.Parameters.AddWithValue("@it_codigo", gRow.Cells["it_codigo"].Value.ToString());
+                            itemPedComand.Parameters.AddWithValue("@qtd", decimal.Parse(gRow.Cells["qtd"].Value.ToString()));
+                            itemPedComand.Parameters.AddWithValue("@preco", decimal.Parse(gRow.Cells["preco"].Value.ToString()));
+                            itemPedComand.Parameters.AddWithValue("@ipi", decimal.Parse(gRow.Cells["ipi"].Value.ToString()));
                         
-                            itemPedPedComand.ExecuteNonQuery();
+                            itemPedComand.ExecuteNonQuery();
                         }
                     }
 
                     // mosta dados gravados
                     sSql = sSqlPedVenda + "WHERE ped_venda.id = " + txtNrPedInt.Text;
-                    SQLiteCommand cmdAnt = new SQLiteCommand(sSql, conSqllite);
-                    mostraCampos(cmdAnt);
+                    SQLiteCommand cmdPed = new SQLiteCommand(sSql, conSqllite);
+                    mostraCampos(cmdPed);
                 }
             }
         }
@@ -583,8 +583,8 @@ namespace TorroZa
             {
                 sSql = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Min( id ) As id FROM ped_venda ) limit 1";
             }
-            SQLiteCommand cmdAnt = new SQLiteCommand(sSql, conSqllite);
-            mostraCampos(cmdAnt);
+            SQLiteCommand cmdPed = new SQLiteCommand(sSql, conSqllite);
+            mostraCampos(cmdPed);
             estadoNavBar(8);
         }
 
@@ -592,7 +592,7 @@ namespace TorroZa
         {   // validação dos dados antes de incluir alterar ou excluir um pedido
             //cria a string
             string sSql = "";
-            SQLiteCommand itemPedPedComand = new SQLiteCommand(sSql, conSqllite);
+            SQLiteCommand sqlComand = new SQLiteCommand(sSql, conSqllite);
             SQLiteDataReader erreader = null;
 
             // verificindo a existencia do cliente
@@ -606,9 +606,9 @@ namespace TorroZa
 
 
             sSql = "SELECT emitente.cod_emitente FROM emitente WHERE emitente.cod_emitente = @cod_emitente";
-            itemPedPedComand.CommandText = sSql;
-            itemPedPedComand.Parameters.AddWithValue("@cod_emitente", txtCodCliente.Text);
-            erreader = itemPedPedComand.ExecuteReader();
+            sqlComand.CommandText = sSql;
+            sqlComand.Parameters.AddWithValue("@cod_emitente", txtCodCliente.Text);
+            erreader = sqlComand.ExecuteReader();
 
             if ( !erreader.HasRows )
             {
@@ -639,9 +639,9 @@ namespace TorroZa
                 sSql = "SELECT id FROM ped_venda WHERE ped_venda.id <> " + txtNrPedInt.Text + " and ped_venda.nr_pedrep = @nr_pedrep and ped_venda.cod_emitente = @cod_emitente";
             }
 
-            itemPedPedComand.CommandText = sSql;
-            itemPedPedComand.Parameters.AddWithValue("@nr_pedrep", txtNrPedRep.Text);
-            erreader = itemPedPedComand.ExecuteReader();
+            sqlComand.CommandText = sSql;
+            sqlComand.Parameters.AddWithValue("@nr_pedrep", txtNrPedRep.Text);
+            erreader = sqlComand.ExecuteReader();
 
             if ( erreader.HasRows )
             {
@@ -662,9 +662,9 @@ namespace TorroZa
                 return false;
             }
             sSql = "SELECT nr_tabpre FROM tb_preco WHERE tb_preco.nr_tabpre = @nr_tabpre";
-            itemPedPedComand.CommandText = sSql;
-            itemPedPedComand.Parameters.AddWithValue("@nr_tabpre", txtNrTabPre.Text.ToUpper());
-            erreader = itemPedPedComand.ExecuteReader();
+            sqlComand.CommandText = sSql;
+            sqlComand.Parameters.AddWithValue("@nr_tabpre", txtNrTabPre.Text.ToUpper());
+            erreader = sqlComand.ExecuteReader();
             if ( !erreader.HasRows )
             {
                 MessageBox.Show("Informe uma tabela de preço válida");
@@ -688,9 +688,9 @@ namespace TorroZa
                 {
                     // busca o item
                     sSql = "SELECT it_codigo FROM item WHERE item.it_codigo = @it_codigo";
-                    itemPedPedComand.CommandText = sSql;
-                    itemPedPedComand.Parameters.AddWithValue("@it_codigo", gRow.Cells["it_codigo"].Value.ToString());
-                    erreader = itemPedPedComand.ExecuteReader();
+                    sqlComand.CommandText = sSql;
+                    sqlComand.Parameters.AddWithValue("@it_codigo", gRow.Cells["it_codigo"].Value.ToString());
+                    erreader = sqlComand.ExecuteReader();
 
                     if ( !erreader.HasRows )
                     {
@@ -701,9 +701,9 @@ namespace TorroZa
                     erreader.Close();
                     // busca o item na tabela de preço selecionada
                     sSql = "SELECT it_codigo FROM preco_item WHERE nr_tabpre = @tabpre  AND it_codigo = @it_codigo";
-                    itemPedPedComand.CommandText = sSql;
-                    itemPedPedComand.Parameters.AddWithValue("@tabpre", txtNrTabPre.Text);
-                    erreader = itemPedPedComand.ExecuteReader();
+                    sqlComand.CommandText = sSql;
+                    sqlComand.Parameters.AddWithValue("@tabpre", txtNrTabPre.Text);
+                    erreader = sqlComand.ExecuteReader();
                     if ( !erreader.HasRows )
                     {
                         MessageBox.Show("Item " + gRow.Cells["it_codigo"].Value.ToString() + " não pertence a Tabela de Preço " + txtNrTabPre.Text);
@@ -713,7 +713,7 @@ namespace TorroZa
                     erreader.Close();
                     // buscar a quantidade arteladas
                     // verificar se tem quantidade informada
-                    if ( gRow.Cells[3].Value == null || gRow.Cells[3].Value.ToString() == "0" || gRow.Cells[3].Value.ToString() == "" )
+                    if ( gRow.Cells["qtd"].Value == null || gRow.Cells["qtd"].Value.ToString() == "0" || gRow.Cells["qtd"].Value.ToString() == "" )
                     {
                         MessageBox.Show( "Informe a quantidade para o Item " + gRow.Cells["it_codigo"].Value.ToString() );
                         return false;
@@ -814,7 +814,6 @@ namespace TorroZa
                         txtDescCondPagto.Text = reader["descricao"].ToString();
                         if ( txtNrTabPre.Text == "" )
                         {
-                            txtNrTabPre.Text     = "";
                             txtNrTabPre.Text      = reader["nr_tabpre"].ToString().ToUpper();
                         }
                         txtDesconto.Text      = String.Format("{0:N}", reader["perc_desco1"]);
@@ -845,30 +844,30 @@ namespace TorroZa
         private string buscaDescItem( string sItCodigo )
         {
             string sDescItem = "";
-            string sSqlPedVenda = "SELECT item.desc_item FROM item WHERE item.it_codigo = @it_codigo";
-            SQLiteCommand sqlPedVendaComand = new SQLiteCommand(sSqlPedVenda, conSqllite);
-            sqlPedVendaComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
-            SQLiteDataReader sqlPedVendaReader = sqlPedVendaComand.ExecuteReader();
-            while ( sqlPedVendaReader.Read())
+            string sSqlItem = "SELECT item.desc_item FROM item WHERE item.it_codigo = @it_codigo";
+            SQLiteCommand sqlItemComand = new SQLiteCommand(sSqlItem, conSqllite);
+            sqlItemComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
+            SQLiteDataReader sqlItemReader = sqlItemComand.ExecuteReader();
+            while ( sqlItemReader.Read())
             {
-                sDescItem = sqlPedVendaReader["desc_item"].ToString();
+                sDescItem = sqlItemReader["desc_item"].ToString();
             }
-            sqlPedVendaReader.Close();
+            sqlItemReader.Close();
             return sDescItem;
         }
 
         private string buscaIpiItem( string sItCodigo )
         {
             string sIpi = "";
-            string sSqlPedVenda = "SELECT item.ipi FROM item WHERE item.it_codigo = @it_codigo";
-            SQLiteCommand sqlPedVendaComand = new SQLiteCommand(sSqlPedVenda, conSqllite);
-            sqlPedVendaComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
-            SQLiteDataReader sqlPedVendaReader = sqlPedVendaComand.ExecuteReader();
-            while ( sqlPedVendaReader.Read())
+            string sSqlItem = "SELECT item.ipi FROM item WHERE item.it_codigo = @it_codigo";
+            SQLiteCommand sqlItemComand = new SQLiteCommand(sSqlItem, conSqllite);
+            sqlItemComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
+            SQLiteDataReader sqlItemReader = sqlItemComand.ExecuteReader();
+            while ( sqlItemReader.Read())
             {
-                sIpi = String.Format("{0:N}", sqlPedVendaReader["ipi"]);
+                sIpi = String.Format("{0:N}", sqlItemReader["ipi"]);
             }
-            sqlPedVendaReader.Close();
+            sqlItemReader.Close();
             return sIpi;
         }
 
@@ -877,17 +876,17 @@ namespace TorroZa
         {
             string sPreco = "0";  // retorno da fução
             decimal desc  = 0;    // desconto
-            decimal ipi   = 0;    // ipi
+            decimal preco = 0;    // preço com ipi
             //cria o select
-            string sSqlPedVenda = "SELECT preco_item.preco_venda, item.ipi FROM preco_item left join item on preco_item.it_codigo = item.it_codigo " + 
+            string sSqlPrecoItem = "SELECT preco_item.preco_venda, item.ipi FROM preco_item left join item on preco_item.it_codigo = item.it_codigo " + 
                                   "WHERE preco_item.nr_tabpre = @nr_tabpre" +
                                   "   AND preco_item.it_codigo = @it_codigo ";
             // percorre o select
-            SQLiteCommand sqlPedItemVendaComand = new SQLiteCommand(sSqlPedVenda, conSqllite);
-            sqlPedItemVendaComand.Parameters.AddWithValue("@nr_tabpre", sNrTabPre);
-            sqlPedItemVendaComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
-            SQLiteDataReader sqlPedItemVendaReader = sqlPedItemVendaComand.ExecuteReader();
-            while ( sqlPedItemVendaReader.Read())
+            SQLiteCommand sqlPrecoItemComand = new SQLiteCommand(sSqlPrecoItem, conSqllite);
+            sqlPrecoItemComand.Parameters.AddWithValue("@nr_tabpre", sNrTabPre);
+            sqlPrecoItemComand.Parameters.AddWithValue("@it_codigo", sItCodigo);
+            SQLiteDataReader sqlPrecoItemReader = sqlPrecoItemComand.ExecuteReader();
+            while ( sqlPrecoItemReader.Read())
             { 
                 // existe desconto
                 if ( sDesc != "" )
@@ -895,23 +894,23 @@ namespace TorroZa
                     desc  = decimal.Parse(sDesc);
                 }
 
-                ipi   = decimal.Parse( sqlPedItemVendaReader["preco_venda"].ToString() );
+                preco = decimal.Parse( sqlPrecoItemReader["preco_venda"].ToString() );
                 // ipi
-                if ( decimal.Parse(sqlPedItemVendaReader["ipi"].ToString() ) != 0 )
+                if ( decimal.Parse(sqlPrecoItemReader["ipi"].ToString() ) != 0 )
                 {
-                    ipi += (ipi * (decimal.Parse(sqlPedItemVendaReader["ipi"].ToString())/100));
+                    preco += (preco * (decimal.Parse(sqlPrecoItemReader["ipi"].ToString())/100));
                 }
                 //formata o preco se tiver desconto
                 if ( desc == 0 )
                 {
-                    sPreco = string.Format("{0:N}", ipi);
+                    sPreco = string.Format("{0:N}", preco);
                 }
                 else
                 {
-                	sPreco = string.Format("{0:N}",(ipi - (ipi * (desc / 100))));
+                	sPreco = string.Format("{0:N}",(preco - (preco * (desc / 100))));
                 }
             }
-            sqlPedItemVendaReader.Close();
+            sqlPrecoItemReader.Close();
             // atribui zero se tiver vazio
             if ( sPreco == "" )
             {
@@ -925,9 +924,9 @@ namespace TorroZa
             int iLinha = -1;
             foreach (DataGridViewRow gRow in this.gridItens.Rows)
             {
-                if ( gRow.Cells[1].Value != null && !gRow.IsNewRow)
+                if ( gRow.Cells["it_codigo"].Value != null && !gRow.IsNewRow)
                 {
-                    if ( gRow.Cells[1].Value.ToString() == sItem && gRow.Index != iLinAtual)
+                    if ( gRow.Cells["it_codigo"].Value.ToString() == sItem && gRow.Index != iLinAtual)
                     {
                         iLinha = gRow.Index;
                         this.iLinha = gRow.Index;
@@ -942,7 +941,7 @@ namespace TorroZa
         {   // valida o multiplo do ped_venda
             //Verificar se ja esta na tabela os campos que contenham algo
             // confere depois que o grid terminar (o Mono grava a linha nova só depois do CellEndEdit)
-            if(e.ColumnIndex == 1) this.BeginInvoke((MethodInvoker)delegate
+            if(e.ColumnIndex == it_codigo.Index) this.BeginInvoke((MethodInvoker)delegate
             {
                 if (e.RowIndex >= gridItens.Rows.Count || gridItens.Rows[e.RowIndex].Cells["it_codigo"].Value == null) return;
                 DataGridViewCell celItem = gridItens.Rows[e.RowIndex].Cells["it_codigo"];
@@ -956,7 +955,7 @@ namespace TorroZa
                 }
             });
             //verifica o multiplo
-            if ( e.ColumnIndex == 3 && gridItens.CurrentRow.Cells["qtd"].Value != null && gridItens.CurrentRow.Cells["it_codigo"].Value != null) 
+            if ( e.ColumnIndex == qtd.Index && gridItens.CurrentRow.Cells["qtd"].Value != null && gridItens.CurrentRow.Cells["it_codigo"].Value != null) 
             {   // instacia as informações
                 Informacoes inf = new Informacoes();
                 gridItens.CurrentRow.Cells["qtd"].Value   = string.Format("{0:N}", 
@@ -969,7 +968,7 @@ namespace TorroZa
 
         void GridItensCellEnter(object sender, DataGridViewCellEventArgs e)
         {   // desabilita as colunas
-            if ( e.ColumnIndex == 2 || e.ColumnIndex == 4 || e.ColumnIndex == 5 || e.ColumnIndex == 6)
+            if ( e.ColumnIndex == desc_item.Index || e.ColumnIndex == preco.Index || e.ColumnIndex == total.Index || e.ColumnIndex == ipi.Index)
             {
                 SendKeys.Send("{TAB}");
             }
@@ -981,9 +980,9 @@ namespace TorroZa
             if ( !gridItens.ReadOnly )
             {
                 // verifica o item da coluna
-                if ( e.ColumnIndex == 1 && gridItens.CurrentRow.Cells[1].IsInEditMode )
+                if ( e.ColumnIndex == it_codigo.Index && gridItens.CurrentRow.Cells["it_codigo"].IsInEditMode )
                 {
-                    gridItens.CurrentRow.Cells[1].Value = e.FormattedValue.ToString().ToUpper();
+                    gridItens.CurrentRow.Cells["it_codigo"].Value = e.FormattedValue.ToString().ToUpper();
                     gridItens.RefreshEdit();
                     string sPreco = this.buscaPrecoItem(txtNrTabPre.Text.ToUpper(), e.FormattedValue.ToString().ToUpper(), txtDesconto.Text );
                     
@@ -1000,7 +999,7 @@ namespace TorroZa
                     }
                 }
                 // verifica a quantidade
-                if ( e.ColumnIndex == 3 && gridItens.CurrentRow.Cells[3].IsInEditMode )
+                if ( e.ColumnIndex == this.qtd.Index && gridItens.CurrentRow.Cells["qtd"].IsInEditMode )
                 {
                     decimal qtd   = 0;
                     decimal preco = 0;
@@ -1032,8 +1031,8 @@ namespace TorroZa
                 habilitaCamposTela(this, false);
 
                 sSqlLocaliza = sSqlPedVenda + "WHERE ped_venda.id = " + frm.idPedido.ToString();
-                SQLiteCommand cmdAnt = new SQLiteCommand(sSqlLocaliza, conSqllite);
-                mostraCampos(cmdAnt);
+                SQLiteCommand cmdPed = new SQLiteCommand(sSqlLocaliza, conSqllite);
+                mostraCampos(cmdPed);
                 // estado
                 estadoNavBar(1);
             }
@@ -1110,8 +1109,8 @@ namespace TorroZa
 
                 while ( itemReader.Read())
                 {
-                    gridItens.CurrentRow.Cells[1].Value = null;
-                    gridItens.CurrentRow.Cells[1].Value = itemReader["it_codigo"].ToString();
+                    gridItens.CurrentRow.Cells["it_codigo"].Value = null;
+                    gridItens.CurrentRow.Cells["it_codigo"].Value = itemReader["it_codigo"].ToString();
                 }
                 itemReader.Close();
             }
@@ -1174,7 +1173,7 @@ namespace TorroZa
 
 		void GridItensCellMouseMove(object sender, DataGridViewCellMouseEventArgs e)
 		{
-            if (e.ColumnIndex == 1 && !gridItens.ReadOnly )
+            if (e.ColumnIndex == it_codigo.Index && !gridItens.ReadOnly )
             {
                 this.Cursor = cr;
             }
@@ -1191,9 +1190,9 @@ namespace TorroZa
             {
                 if ( !gRow.IsNewRow )
                 {
-                    if ( gRow.Cells[5].Value != null )
+                    if ( gRow.Cells["total"].Value != null )
                     {
-                        dTotal = dTotal + double.Parse(gRow.Cells[5].Value.ToString());
+                        dTotal = dTotal + double.Parse(gRow.Cells["total"].Value.ToString());
                     }
                 }
             }
@@ -1217,8 +1216,8 @@ namespace TorroZa
 		}
 		void button1_Click(object sender, EventArgs e)
 		{
-            this.gridItens.CurrentCell = this.gridItens.Rows[this.iLinha].Cells[1];
-            this.gridItens.Rows[this.iLinha].Cells[1].Selected = true;
+            this.gridItens.CurrentCell = this.gridItens.Rows[this.iLinha].Cells["it_codigo"];
+            this.gridItens.Rows[this.iLinha].Cells["it_codigo"].Selected = true;
 		}
 
         private void leaveNrTabPre()
@@ -1328,8 +1327,8 @@ namespace TorroZa
                         
                         // monta o insert
                         txtCodCliente.Text = iClientDest.ToString();
-                        txtNrPedRep.Text   = sNrPedRepDest.ToString();
-                        txtNrTabPre.Text   = sNrTabPreDest.ToString();
+                        txtNrPedRep.Text   = sNrPedRepDest;
+                        txtNrTabPre.Text   = sNrTabPreDest;
                         txtData.Text       = DateTime.Today.ToShortDateString();
                         txtSituacao.Text   = "Não Enviado";
                         txtNrTabPre_Leave(null,null);
@@ -1380,7 +1379,7 @@ namespace TorroZa
 		
 		void GridItensCellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
-            if ( !gridItens.ReadOnly && podeEditarGrid() && e.ColumnIndex == 1 )
+            if ( !gridItens.ReadOnly && podeEditarGrid() && e.ColumnIndex == it_codigo.Index )
             {
                 // mostra form de Localizar
                 frmZoomItem frm = new frmZoomItem();
@@ -1515,7 +1514,6 @@ namespace TorroZa
 		    //valida se existe pedido carregado na tela
 		    if ( txtNrPedInt.Text != "" )
 		    {
-		        decimal dPreco = 0;
 		        decimal dTotalizaItem = 0;
 		        decimal dTotal = 0;
 		        decimal dQtd   = 0;
@@ -1627,14 +1625,14 @@ namespace TorroZa
 		    }
 		}
 		
-		void button1_Click_1(object sender, EventArgs e)
+		void btnPrimeiro_Click(object sender, EventArgs e)
 		{
             try
             {
-                string sSqlAnterior = "";
-                sSqlAnterior = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Min( id ) As id FROM ped_venda ) ";
-                SQLiteCommand cmdAnt = new SQLiteCommand(sSqlAnterior, conSqllite);
-                mostraCampos(cmdAnt);
+                string sSqlPrimeiro = "";
+                sSqlPrimeiro = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Min( id ) As id FROM ped_venda ) ";
+                SQLiteCommand cmdPed = new SQLiteCommand(sSqlPrimeiro, conSqllite);
+                mostraCampos(cmdPed);
                 estadoNavBar(1);
             }
             catch (SQLiteException err)
@@ -1647,10 +1645,10 @@ namespace TorroZa
 		{
             try
             {
-                string sSqlAnterior = "";
-            	sSqlAnterior = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
-                SQLiteCommand cmdAnt = new SQLiteCommand(sSqlAnterior, conSqllite);
-                mostraCampos(cmdAnt);
+                string sSqlUltimo = "";
+            	sSqlUltimo = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
+                SQLiteCommand cmdPed = new SQLiteCommand(sSqlUltimo, conSqllite);
+                mostraCampos(cmdPed);
                 estadoNavBar(2);
             }
             catch (SQLiteException err)
@@ -2385,7 +2383,7 @@ namespace TorroZa
 			this.btnPrimeiro.Size = new System.Drawing.Size(35, 35);
 			this.btnPrimeiro.TabIndex = 11;
 			this.btnPrimeiro.UseVisualStyleBackColor = true;
-			this.btnPrimeiro.Click += new System.EventHandler(this.button1_Click_1);
+			this.btnPrimeiro.Click += new System.EventHandler(this.btnPrimeiro_Click);
 			// 
 			// btnUltimo
 			// 
