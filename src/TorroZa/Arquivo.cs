@@ -9,8 +9,11 @@ namespace TorroZa
             bool result = false;
             try
             {
-                FileStream fileStream = File.OpenWrite(filePath);
+                FileStream fileStream = File.Open(filePath, FileMode.Open, FileAccess.Write);
                 fileStream.Close();
+            }
+            catch (FileNotFoundException)
+            {
             }
             catch (IOException)
             {

@@ -160,7 +160,10 @@ namespace TorroZa
 
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();
 
-                    Stream responseStream = response.GetResponseStream();
+                    MemoryStream responseStream = new MemoryStream();
+                    response.GetResponseStream().CopyTo(responseStream);
+                    response.Close();
+                    responseStream.Position = 0;
                     return responseStream;
                 }
                 catch (System.Exception ex)
@@ -605,8 +608,9 @@ namespace TorroZa
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        System.Windows.Forms.MessageBox.Show(ex.Message);
                         bErroArq = true;
                     }
 
@@ -628,29 +632,35 @@ namespace TorroZa
             SQLiteCommand SQLGeraXml = new SQLiteCommand(sSQL, conSqllite);
             SQLiteDataReader ReaderXml = SQLGeraXml.ExecuteReader();
 
-            if (ReaderXml.HasRows)
+            try
             {
-                sReturn = Directory.GetCurrentDirectory() + "\\" + nomeArq;
-                XmlWriterSettings settings = new XmlWriterSettings();
-                settings.NewLineOnAttributes = true;
-                settings.Indent = true;
-                XmlWriter writer = XmlWriter.Create(sReturn, settings);
-                writer.WriteStartDocument(true);
-                writer.WriteStartElement(sNode);
-                while (ReaderXml.Read())
+                if (ReaderXml.HasRows)
                 {
-                    writer.WriteStartElement(sNode + "Row");
-                    for (int i = 0; i < ReaderXml.FieldCount; i++)
+                    sReturn = Directory.GetCurrentDirectory() + "\\" + nomeArq;
+                    XmlWriterSettings settings = new XmlWriterSettings();
+                    settings.NewLineOnAttributes = true;
+                    settings.Indent = true;
+                    XmlWriter writer = XmlWriter.Create(sReturn, settings);
+                    writer.WriteStartDocument(true);
+                    writer.WriteStartElement(sNode);
+                    while (ReaderXml.Read())
                     {
-                        writer.WriteElementString(ReaderXml.GetName(i), ReaderXml[i].ToString());
+                        writer.WriteStartElement(sNode + "Row");
+                        for (int i = 0; i < ReaderXml.FieldCount; i++)
+                        {
+                            writer.WriteElementString(ReaderXml.GetName(i), ReaderXml[i].ToString());
+                        }
+                        writer.WriteEndElement(); //Encerra no de sub registro
                     }
-                    writer.WriteEndElement(); //Encerra no de sub registro
+                    writer.WriteEndElement(); //Encerra no principal
+                    writer.WriteEndDocument();
+                    writer.Flush();
+                    writer.Close();
                 }
+            }
+            finally
+            {
                 ReaderXml.Close();
-                writer.WriteEndElement(); //Encerra no principal
-                writer.WriteEndDocument();
-                writer.Flush();
-                writer.Close();
             }
 
             return sReturn;
@@ -1197,6 +1207,7 @@ namespace TorroZa
                     dReturn = (d - d % dQuantMin) + dQuantMin;
                 }
             }
+            preco.Close();
 
             return dReturn;
         }
@@ -1393,6 +1404,7 @@ namespace TorroZa
                     id.InnerText = local["id"].ToString();
                     xmlpedidosRow.AppendChild(id);
                 }
+                local.Close();
 
 
                 Byte[] data = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
@@ -1471,6 +1483,7 @@ namespace TorroZa
                     num_pedido.InnerText = local["num_pedido"].ToString();
                     xmlpedidosRow.AppendChild(num_pedido);
                 }
+                local.Close();
 
 
                 Byte[] data = System.Text.Encoding.UTF8.GetBytes(doc.InnerXml);
@@ -1543,7 +1556,7 @@ namespace TorroZa
                         if (retorno.IndexOf("Erro WebSpeed do processo messenger (6019)") == -1)
                         {
                             //verifica versão de instalada
-                            sVersao = GetVersionString().Substring(0, 5);
+                            sVersao = GetVersion().ToString(3);
 
                             //verifica se a versão instalada é diferente da versão do servidor
                             if (retorno != sVersao)

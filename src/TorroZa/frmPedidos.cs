@@ -487,10 +487,14 @@ namespace TorroZa
                 else
                 {
                     // posiciona no proximo registro apos a exclusão
+                    long idExcluido = this.idPedido;
                     BtnProximoClick( this.btnProximo, e );
-                    sSql = sSqlPedVenda + " LIMIT 1";
-                    sqlComand.CommandText = sSql;
-                    mostraCampos(sqlComand);
+                    if ( this.idPedido == idExcluido )
+                    {   // era o ultimo: posiciona no novo ultimo registro
+                        sSql = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
+                        sqlComand.CommandText = sSql;
+                        mostraCampos(sqlComand);
+                    }
                 }
 
                 // estado
@@ -1300,8 +1304,8 @@ namespace TorroZa
                             txtDesconto.Text = String.Format("{0:N}", reader["desconto_maximo"]);
                         }
                     }
-                    reader.Close();
                 }
+                reader.Close();
             }
 		}
 		

@@ -261,16 +261,25 @@ namespace TorroZa.Tests
             frmPedidos frm = abreTela();
             gravaPedido(frm, "1001", "R-1", "PAR-001", "2");
             gravaPedido(frm, "1002", "R-2", "CHA-005", "1");
+            gravaPedido(frm, "1003", "R-3", "BRO-004", "6");
+            clica(frm, "btnAnterior");
 
             responder(Nao);
             clica(frm, "btnExcluir");
-            Assert.Equal(2, consulta("select id from ped_venda").Count);
+            Assert.Equal(3, consulta("select id from ped_venda").Count);
 
+            // o do meio: a tela vai para o próximo
             responder(Sim);
             clica(frm, "btnExcluir");
             Assert.Equal(new[] { "Excluir o Pedido?", "Excluir o Pedido?" }, mensagens);
+            Assert.Equal(new[] { "1", "3" }, consulta("select id from ped_venda order by id"));
+            Assert.Equal(new[] { "1|PAR-001", "3|BRO-004" }, consulta("select id_ped_venda, it_codigo from ped_item order by id_ped_venda"));
+            confereTela(frm, "3", "BRO-004");
+
+            // o último: a tela vai para o anterior
+            responder(Sim);
+            clica(frm, "btnExcluir");
             Assert.Equal(new[] { "1" }, consulta("select id from ped_venda"));
-            Assert.Equal(new[] { "1|PAR-001" }, consulta("select id_ped_venda, it_codigo from ped_item"));
             confereTela(frm, "1", "PAR-001");
         }
 
@@ -282,13 +291,17 @@ namespace TorroZa.Tests
 
             responder(f =>
             {
+                // cliente colado com letras: recusado, a janela continua aberta
+                campo<TextBox>(f, "txtCodCliente").Text = "10a3";
+                campo<TextBox>(f, "txtNrPedRep").Text = "R-9";
+                clica(f, "btnCopiar");
                 campo<TextBox>(f, "txtCodCliente").Text = "1003";
                 campo<TextBox>(f, "txtNrPedRep").Text = "R-9";
                 clica(f, "btnCopiar");
             });
             clica(frm, "btnCopia");
             clica(frm, "btnSalvar");
-            Assert.Empty(mensagens);
+            Assert.Equal(new[] { "Informe o cliente e o nr do pedido do representante." }, mensagens);
             Assert.Equal(new[] { "1|1001|R-1|T01", "2|1003|R-9|T01" }, consulta("select id, cod_emitente, nr_pedrep, nr_tabpre from ped_venda order by id"));
             Assert.Equal(new[] { "2|PAR-001|2", "2|BRO-004|6" }, consulta("select id_ped_venda, it_codigo, qtd from ped_item where id_ped_venda = 2 order by rowid"));
             Assert.Equal(2, consulta("select it_codigo from ped_item where id_ped_venda = 1").Count);

@@ -226,6 +226,15 @@ namespace TorroZa.Tests
             Assert.Empty(enviados());
             Assert.Equal("1 - | 1 - | 1 -", coluna("situacao || ' ' || ifnull(date(data_envio), '-')"));
 
+            // o arquivo do pedido não pode ser gravado: mostra o erro, e nada é enviado
+            Directory.CreateDirectory(Path.Combine(sPasta, "101pedido2.xml"));
+            envia(2);
+            Assert.Single(mensagens);
+            Assert.NotEqual("Pedidos Enviados com sucesso", mensagens[0]);
+            Assert.Empty(enviados());
+            Assert.Equal("1 - | 1 - | 1 -", coluna("situacao || ' ' || ifnull(date(data_envio), '-')"));
+            mensagens.Clear();
+
             envia(1, 3);
             Assert.Equal(new[] { "Pedidos Enviados com sucesso" }, mensagens);
             Assert.Equal(new[] { "101pedido1.xml", "101pedido3.xml" }, enviados());
