@@ -491,9 +491,7 @@ namespace TorroZa
                     BtnProximoClick( this.btnProximo, e );
                     if ( this.idPedido == idExcluido )
                     {   // era o ultimo: posiciona no novo ultimo registro
-                        sSql = sSqlPedVenda + "WHERE ped_venda.id = ( SELECT Max( id ) As id FROM ped_venda ) ";
-                        sqlComand.CommandText = sSql;
-                        mostraCampos(sqlComand);
+                        btnUltimo_Click( this.btnUltimo, e );
                     }
                 }
 

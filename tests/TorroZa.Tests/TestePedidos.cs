@@ -280,6 +280,7 @@ namespace TorroZa.Tests
             responder(Sim);
             clica(frm, "btnExcluir");
             Assert.Equal(new[] { "1" }, consulta("select id from ped_venda"));
+            Assert.Equal(new[] { "1|PAR-001" }, consulta("select id_ped_venda, it_codigo from ped_item"));
             confereTela(frm, "1", "PAR-001");
         }
 
